@@ -259,9 +259,9 @@ namespace ConsoleDomino
                 {
                     if (playerB.SideA == numCommonMax || playerB.SideB == numCommonMax)
                     {
-                        foreach (Bone field in availableField)
+                        foreach (Bone fieldBone in availableField)
                         {
-                            if (field.GetFreeValue() != numCommonMax && field.Pairing(playerB))
+                            if (fieldBone.GetFreeValue() != numCommonMax && fieldBone.Pairing(playerB))
                             {
                                 result.Add(playerB);
                             }

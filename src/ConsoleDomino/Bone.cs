@@ -12,6 +12,14 @@ namespace ConsoleDomino
 
 		public enum Side{All, SideA, SideB, None}
 
+		/// <summary>
+		/// Difficulty levels for a player; BonesPlayer sets its own level from the seat.
+		/// </summary>
+		public static class LevelOfDifficulty
+		{
+			public const int Medium = 3;
+		}
+
 		public Bone(int sideA, int sideB):this(sideA, sideB, -1)
 		{
 		}

@@ -9,8 +9,8 @@ namespace ConsoleDomino
 			CountBone = countPlayer == 2 ? Bone.COUNT : 5;
 			CountPlayers = countPlayer;
 
-			// Uses the plain base Algorithm, replacing whatever the base constructor set.
-			algorithm = new Algorithm ();
+			// Uses the Muggins algorithm, replacing the plain one the base constructor set.
+			algorithm = new AlgorithmMaggins ();
 
 			IsMultipleMove = false;
 			IsCloseDouble = false;

@@ -12,6 +12,7 @@ namespace ConsoleDomino
 
             // Runs a headless two-player simulation of 10000 rounds with the base rules.
             Manager manager = new Manager(2);
+            manager.SetNames(new string[] { "Player 0,Player 1" });
 
             // Main loop
             for (int game = 0; game < 10000; game++)
