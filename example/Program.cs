@@ -16,8 +16,7 @@ public static class Program
 {
     public static void Main()
     {
-        Controller controller = Scene.Load();
-        controller.OnGlobalEvent += (sender, e) => Console.WriteLine(e.EventName + string.Concat(e.Args.Select(a => " " + Show(a))));
+        Controller controller = Scene.Load((sender, e) => Console.WriteLine(e.EventName + string.Concat(e.Args.Select(a => " " + Show(a)))));
         Host.RunUntilIdle(600);
         Console.WriteLine("[waiting: " + controller.ActiveLogicName + "]");
         string line;
@@ -62,11 +61,11 @@ public static class Program
     }
 
     /// <summary>
-    /// The buttons under the view (an object of that name at the top of the scene), in the order they were made.
+    /// The buttons under the view (an object of that name, at the top of the scene first), in the order they were made.
     /// </summary>
     public static tk2dSimpleButton[] Buttons(string view)
     {
-        GameObject root = Host.Objects.FirstOrDefault(o => o.name == view && o.transform.parent == null);
+        GameObject root = Host.Objects.OrderBy(o => o.transform.parent != null).FirstOrDefault(o => o.name == view);
         return Host.Objects.Select(o => o.GetComponent<tk2dSimpleButton>())
             .Where(b => b != null && root != null && Under(b.transform, root.transform)).ToArray();
     }

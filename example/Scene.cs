@@ -10,20 +10,22 @@ using UnityEngine;
 public static class Scene
 {
     /// <summary>
-    /// Empties the stand-in's scene and loads this one; returns its logic controller.
+    /// Empties the stand-in's scene and loads this one; returns its logic controller. The
+    /// listener given hears each global event before the views do.
     /// </summary>
-    public static Controller Load()
+    public static Controller Load(DLogicEvent listener)
     {
         Host.Reset();
         Controller controller = null;
-        Host.Load(() => controller = Build());
+        Host.Load(() => controller = Build(listener));
         return controller;
     }
 
-    private static Controller Build()
+    private static Controller Build(DLogicEvent listener)
     {
-        Make("Main Camera", null, typeof(Camera), typeof(GameInitialization));
+        Make("Main Camera", null, typeof(Camera), typeof(GameInitialization)).GetComponent<Camera>().orthographicSize = 3;
         var controller = Make("controller", null, typeof(Controller)).GetComponent<Controller>();
+        controller.OnGlobalEvent += listener;
 
         var curtain = View<CurtainController>("curtain", typeof(CurtainAssigner));
         curtain.back = Make("back", curtain.transform, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
@@ -37,9 +39,97 @@ public static class Scene
         var rules = Panel<RulesController>("rules", typeof(RulesAssigner));
         rules.mesh = Text(rules.transform, "text");
         rules.buttons = Buttons(rules.transform, "arrow_left", "arrow_right", "close");
-        rules.buttons[2].gameObject.AddComponent<TransformAnchor>().anchor = TransformAnchor.SideAnchor.Top;
 
+        BuildSelect();
+        BuildTable();
+
+        var retake = Panel<Message>("retake", typeof(SmallMessageAssigner));
+        retake.mesh = Text(retake.transform, "text");
+        retake.buttonClose = Buttons(retake.transform, "close")[0];
+        var pass = Panel<Message>("pass", typeof(SmallMessageAssigner));
+        pass.mesh = Text(pass.transform, "text");
+        pass.buttonClose = Buttons(pass.transform, "close")[0];
+        pass.GetComponent<SmallMessageAssigner>().eventShow = "on_message_pass_show";
+        pass.GetComponent<SmallMessageAssigner>().eventHide = "on_message_pass_hide";
+        var message = Panel<Message>("message", typeof(MessageAssigner));
+        message.mesh = Text(message.transform, "text");
+        message.buttonClose = Buttons(message.transform, "close")[0];
+        var question = Panel<RulesController>("question", typeof(MessageCloseAssigner));
+        question.mesh = Text(question.transform, "text");
+        question.buttons = Buttons(question.transform, "ok", "cancel");
+        var end = Panel<MessageGameCompleted>("end", typeof(MessageGameCompletedAssigner));
+        end.mesh = Text(end.transform, "text");
+        end.buttonClose = Buttons(end.transform, "close")[0];
+
+        BuildStatistic();
         return controller;
+    }
+
+    private static void BuildSelect()
+    {
+        var select = Panel<SelectGameController>("select", typeof(SelectGameAssigner));
+        select.countPlayer = Buttons(select.transform, "2", "3", "4");
+        select.buttons = Buttons(select.transform, "arrow_left", "arrow_right", "rules", "play", "close");
+        select.selector = Make("selector", select.transform, typeof(SpriteRenderer)).GetComponent<SpriteRenderer>();
+        select.gameScroll = Make("scroll", select.transform, typeof(SelectGameScroll)).GetComponent<SelectGameScroll>();
+        Transform scroll = select.gameScroll.transform;
+        select.gameScroll.positionHideLeft = Place("hide left", scroll, -6, 0.5f);
+        select.gameScroll.positionShow = Place("show", scroll, 0, 0.5f);
+        select.gameScroll.positionHideRight = Place("hide right", scroll, 6, 0.5f);
+        string[][] groups = { new[] { "classic", "cross", "goat" }, new[] { "donkey", "chchv" }, new[] { "sea-goat", "muggins" } };
+        select.gameScroll.gameGroup = groups.Select(g => Make("group", scroll, typeof(SmoothMovement)).GetComponent<SmoothMovement>()).ToArray();
+        select.buttonsGame = groups.SelectMany((names, i) => Buttons(select.gameScroll.gameGroup[i].transform, names)).ToArray();
+    }
+
+    /// <summary>
+    /// The table: the field, the market, the hands with the menu button, and a tile to copy.
+    /// </summary>
+    private static void BuildTable()
+    {
+        var bone = Make("bone", null, typeof(BoneUnity), typeof(tk2dSprite), typeof(tk2dSimpleButton), typeof(SmoothMovement)).GetComponent<BoneUnity>();
+        bone.transform.localPosition = new Vector3(100, 100, 0);
+
+        var field = View<FieldController>("field", typeof(FieldControllerAssigner));
+        field.bonePrototype = bone;
+        field.parentBoneCollection = Make("bones", field.transform).transform;
+        field.restrictionDownLeft = Place("down left", field.transform, -3.5f, -1.6f);
+        field.restrictionUpRight = Place("up right", field.transform, 3, 2.2f);
+        field.soundsFallBone = new[] { Make("fall 1", field.transform, typeof(AudioSource)), Make("fall 2", field.transform, typeof(AudioSource)) };
+
+        var market = View<MarketController>("market", typeof(MarketAssigner));
+        market.transform.localPosition = new Vector3(3.8f, 0, 0);
+        market.bonePrototype = bone;
+        market.parentBoneCollection = market.transform;
+        market.diffusionRadius = 0.6f;
+
+        var game = View<ScreenPlayer>("game", typeof(ScreenPlayerAssigner), typeof(PlayerAssigner));
+        game.places = new[] { Place("hand", game.transform, -2, -2.6f), Place("left", game.transform, -4.2f, -1.5f), Place("top", game.transform, -2, 2.6f), Place("right", game.transform, 4.2f, -1.5f) };
+        game.places[1].localRotation = game.places[3].localRotation = Quaternion.Euler(new Vector3(0, 0, 90));
+        game.buttonMenu = Buttons(game.transform, "menu")[0];
+        game.buttonMenu.transform.localPosition = new Vector3(4, 0, 0);
+        game.buttonMenu.gameObject.AddComponent<TransformAnchor>().anchor = TransformAnchor.SideAnchor.Top;
+    }
+
+    private static void BuildStatistic()
+    {
+        var statistic = Panel<StatisticController>("statistic", typeof(StatisticAssigner));
+        statistic.positionTop = Place("top", statistic.transform, 0, 1.5f);
+        statistic.positionDown = Place("down", statistic.transform, 0, -1.5f);
+        statistic.buttonClose = Buttons(statistic.transform, "close")[0];
+        statistic.prototypeFish = Make("fish", statistic.transform, typeof(tk2dSprite)).GetComponent<tk2dSprite>();
+        statistic.soundMove = Make("sound", statistic.transform, typeof(AudioSource));
+        statistic.selector = Make("selector", statistic.transform).transform;
+        statistic.itemsParent = new Transform[4];
+        statistic.namesPlayers = new TextMesh[4];
+        statistic.totalCount = new TextMesh[4];
+        for (int i = 0; i < 4; i++)
+        {
+            statistic.itemsParent[i] = Place("column " + i, statistic.transform, -3 + (2 * i), 0);
+            statistic.namesPlayers[i] = Text(statistic.itemsParent[i], "name");
+            statistic.namesPlayers[i].transform.localPosition = new Vector3(0, 1.9f, 0);
+            statistic.totalCount[i] = Text(statistic.itemsParent[i], "total");
+            statistic.totalCount[i].transform.localPosition = new Vector3(0, -1.9f, 0);
+        }
     }
 
     private static GameObject Make(string name, Transform parent, params Type[] components)

@@ -107,6 +107,9 @@ public class Controller : MonoBehaviour
             { "lobby", new Lobby() },
             { "rules", new Rules() },
             { "scoreboard", new Scoreboard() },
+            { "game_select", new GameSelect() },
+            { "game_init", new GameInit() },
+            { "game_start", new GameStart() },
             { "check_retake", new CheckRetake() },
             { "move_first", new MoveFirst() },
             { "check_end", new CheckEnd() },
@@ -114,6 +117,8 @@ public class Controller : MonoBehaviour
             { "move_wait", new MoveWait() },
             { "move_auto_add", new MoveAvtoAdding() },
             { "move_auto", new MoveAvto() },
+            { "show_result", new ShowResult() },
+            { "statistic", new Logic.Domino.Statistic() },
             { "game_end", new GameEnd() },
             { "game_menu", new GameMenu() },
         };

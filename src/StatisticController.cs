@@ -46,7 +46,7 @@ public class StatisticController : ComponentMovement, IGameComponent
 
     public void AddItem(ConsoleDomino.Statistic[] args)
     {
-        // Past the last row the index stays on the final row, which is overwritten from then on.
+        // Past the last row the rows move up one, and the newest round goes on the final row.
         if (++this.indexRecord >= this.countItems)
         {
             this.indexRecord = this.countItems - 1;
@@ -127,7 +127,25 @@ public class StatisticController : ComponentMovement, IGameComponent
 
     void DisplacementRecords()
     {
-
+        // Each row takes the text of the row below it; the fish marks move up with their rows, and
+        // those of the first row go.
+        for (int i = 0; i < this.playerItems.Length; i++)
+            for (int j = 0; j < this.countItems; j++)
+            {
+                if (j < this.countItems - 1)
+                    this.playerItems[i][j].text = this.playerItems[i][j + 1].text;
+                foreach (GameObject fish in this.fishCollection.ToArray())
+                    if (fish.transform.parent == this.playerItems[i][j].transform)
+                    {
+                        if (j == 0)
+                        {
+                            this.fishCollection.Remove(fish);
+                            DestroyObject(fish);
+                        }
+                        else
+                            fish.transform.parent = this.playerItems[i][j - 1].transform;
+                    }
+            }
     }
 
     TextMesh[] CreateItems(TextMesh prototypeMesh, Transform transformParent)
