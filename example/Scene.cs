@@ -62,6 +62,12 @@ public static class Scene
         end.buttonClose = Buttons(end.transform, "close")[0];
 
         BuildStatistic();
+
+        var menu = Panel<GameMenuController>("menu", typeof(GameMenuAssigner));
+        menu.buttons = Buttons(menu.transform, "close", "exit", "music", "restart");
+        menu.meshMusicState = Text(menu.buttons[2].transform, "state");
+        menu.meshMusicStateBack = Text(menu.buttons[2].transform, "state back");
+        View<AdMobController>("ads", typeof(AdMobAssigner));
         return controller;
     }
 

@@ -130,6 +130,7 @@ public class Controller : MonoBehaviour
 
     private void Start()
     {
+        this.DoGlobalEvent(this, "on_admob_load");
         this.SetActiveLogic("lobby");
     }
 

@@ -38,6 +38,7 @@ public class EngineTests
     [Fact]
     public void ConsoleProgramPlaysItsRoundsAndPrintsBothPlayersStatistics()
     {
+        Utils.RandomValue = new Random(1);
         var output = new StringWriter();
         TextWriter console = Console.Out;
         Console.SetOut(output);

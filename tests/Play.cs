@@ -11,11 +11,18 @@ using UnityEngine;
 /// </summary>
 public static class Play
 {
+    private static readonly string Prefs = Path.Combine(Path.GetTempPath(), "domino-tests-prefs.txt");
+
     public static Controller Start()
     {
-        string prefs = Path.Combine(Path.GetTempPath(), "domino-tests-prefs.txt");
-        File.Delete(prefs);
-        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", prefs);
+        File.Delete(Prefs);
+        return Restart();
+    }
+
+    /// <summary>The next start of the player: the saved PlayerPrefs stay.</summary>
+    public static Controller Restart()
+    {
+        Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", Prefs);
         Utils.RandomValue = new System.Random(7);
         Controller controller = Scene.Load((sender, e) => { });
         Host.RunUntilIdle(600);
