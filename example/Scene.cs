@@ -68,7 +68,39 @@ public static class Scene
         menu.meshMusicState = Text(menu.buttons[2].transform, "state");
         menu.meshMusicStateBack = Text(menu.buttons[2].transform, "state back");
         View<AdMobController>("ads", typeof(AdMobAssigner));
+        BuildScoreboard();
         return controller;
+    }
+
+    /// <summary>
+    /// The scoreboard, the player's name, and the score server's client; the setting
+    /// DOMINO_SCORE_SERVER gives another address of the server.
+    /// </summary>
+    private static void BuildScoreboard()
+    {
+        var scoreboard = Panel<ScoreboardController>("scoreboard", typeof(ScoreboardAssigner));
+        scoreboard.buttons = Buttons(scoreboard.transform, "close");
+        scoreboard.scoreboardStatistic = Make("scores", scoreboard.transform, typeof(ScoreboardStatistic)).GetComponent<ScoreboardStatistic>();
+        string[] games = { "classic", "cross", "goat", "donkey", "chchv", "sea-goat", "muggins" };
+        scoreboard.scoreboardStatistic.games = games.Select(g => Text(scoreboard.scoreboardStatistic.transform, g)).ToArray();
+        scoreboard.scoreboardStatistic.scores = games.Select(g => Text(scoreboard.scoreboardStatistic.transform, g)).ToArray();
+        for (int i = 0; i < games.Length; i++)
+        {
+            scoreboard.scoreboardStatistic.games[i].text = games[i] == "chchv" ? "ChChV" : games[i].ToUpper();
+            scoreboard.scoreboardStatistic.games[i].transform.localPosition = new Vector3(-1, 1.5f - (0.4f * i), 0);
+            scoreboard.scoreboardStatistic.scores[i].transform.localPosition = new Vector3(1, 1.5f - (0.4f * i), 0);
+        }
+
+        scoreboard.scoreboardTop = Make("top", scoreboard.transform, typeof(ScoreboardTop)).GetComponent<ScoreboardTop>();
+        scoreboard.scoreboardTop.positionUp = Place("up", scoreboard.scoreboardTop.transform, 0, 1.5f);
+        scoreboard.scoreboardTop.positionDown = Place("down", scoreboard.scoreboardTop.transform, 0, -1.5f);
+        scoreboard.scoreboardTop.meshHeader = new[] { "rank", "username", "score" }.Select(h => Text(scoreboard.scoreboardTop.transform, h)).ToArray();
+
+        var name = Panel<EnterNameController>("name", typeof(EnterNameAssigner));
+        name.mesh = Text(name.transform, "text");
+        name.buttonOk = Buttons(name.transform, "ok")[0];
+        var rpc = View<RpcController>("rpc", typeof(RpcAssigner));
+        rpc.serverUrl = Environment.GetEnvironmentVariable("DOMINO_SCORE_SERVER") ?? rpc.serverUrl;
     }
 
     private static void BuildSelect()

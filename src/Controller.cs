@@ -107,6 +107,7 @@ public class Controller : MonoBehaviour
             { "lobby", new Lobby() },
             { "rules", new Rules() },
             { "scoreboard", new Scoreboard() },
+            { "edit_name", new EditName() },
             { "game_select", new GameSelect() },
             { "game_init", new GameInit() },
             { "game_start", new GameStart() },

@@ -1,9 +1,8 @@
-using RALVOTIX.Generics;
-
-public class StatisticAssigner : AssignerBase, IAssigner
+/// <summary>
+/// The score table: its close goes to the logic as RulesAssigner sends presses.
+/// </summary>
+public class StatisticAssigner : RulesAssigner
 {
-	#region IAssigner
-
 	protected override void HandleOnGlobalEvent (object sender, LogicEventArgs args)
 	{
 		switch(args.EventName)
@@ -26,14 +25,4 @@ public class StatisticAssigner : AssignerBase, IAssigner
 			break;
 		}
 	}
-
-	protected override void HandleOnResult (object sender, LogicEventArgs args)
-	{
-		if(args.EventName == "on_button")
-		{
-			SendActiveLogic("button", args[0]);
-		}
-	}
-
-	#endregion
 }

@@ -2,8 +2,8 @@
 // not Unity's API. A host program (example/, tests/) builds the scene's objects in code inside
 // Load, then runs frames and acts as the player: clicks buttons, moves the mouse, presses keys,
 // types text. Per frame, as in Unity: Start before a behaviour's first Update, then Update, then
-// the coroutines that wait for the next frame or for seconds of the simulated clock, then those
-// that wait for the end of the frame.
+// the coroutines that wait for the next frame, for seconds of the simulated clock or until a
+// condition holds, then those that wait for the end of the frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -78,7 +78,12 @@ namespace UnityEngine
                 }
             }
 
-            Resume(frameStart, c => c.Wait == null || (c.Wait is WaitForSeconds && Time.time >= c.Until));
+            if (Coroutines.Any(c => c.Wait is WaitUntil))
+            {
+                System.Threading.Thread.Sleep(1);
+            }
+
+            Resume(frameStart, c => c.Wait == null || (c.Wait is WaitForSeconds && Time.time >= c.Until) || (c.Wait is WaitUntil && ((WaitUntil)c.Wait).Predicate()));
             Resume(stamp, c => c.Wait is WaitForEndOfFrame);
             Input.MouseUp = false;
             Input.KeyDown = KeyCode.None;

@@ -45,6 +45,20 @@ namespace UnityEngine
         internal float Seconds { get; private set; }
     }
 
+    /// <summary>
+    /// Waits until the predicate holds. While one waits, the host paces its frames with real
+    /// time, as what it waits for (a reply from the network) does not run on the simulated clock.
+    /// </summary>
+    public sealed class WaitUntil
+    {
+        public WaitUntil(Func<bool> predicate)
+        {
+            this.Predicate = predicate;
+        }
+
+        internal Func<bool> Predicate { get; private set; }
+    }
+
     public sealed class Coroutine
     {
         internal Coroutine(MonoBehaviour owner, System.Collections.IEnumerator routine)
