@@ -11,6 +11,10 @@ public class FrameworkTests
         Controller controller = Play.Start();
         Assert.Equal("lobby", controller.ActiveLogicName);
         Assert.True(Play.Shown("lobby"));
+        // The camera's corners are anchored, and the menu button keeps to the top edge.
+        var corners = Object.FindObjectOfType<GameInitialization>();
+        Assert.Equal(new[] { -4.5f, -3f, 4.5f, 3f }, new[] { corners.PositionLeftDown.position.x, corners.PositionLeftDown.position.y, corners.PositionRightTop.position.x, corners.PositionRightTop.position.y });
+        Assert.Equal(3f, Play.View<ScreenPlayer>("game").buttonMenu.transform.position.y);
         Assert.False(Play.Shown("rules"));
 
         Program.Act("lobby rules");
@@ -66,6 +70,26 @@ public class FrameworkTests
         Host.RunUntilIdle(60);
         Assert.Equal(new[] { "Mod curtain_exit" }, calls);
         Assert.Equal(0f, Play.View<CurtainController>("curtain").fore.color.a);
+    }
+
+    [Fact]
+    public void ACoinIsAnimatedOnlyWhileACameraSeesIt()
+    {
+        Host.Reset();
+        tk2dTileMapDemoCoin coin = null;
+        tk2dTileMapDemoCoin lone = null;
+        Host.Load(() =>
+        {
+            coin = new GameObject("coin", typeof(tk2dTileMapDemoCoin), typeof(tk2dSpriteAnimator)).GetComponent<tk2dTileMapDemoCoin>();
+            coin.animator = coin.GetComponent<tk2dSpriteAnimator>();
+            lone = new GameObject("lone", typeof(tk2dTileMapDemoCoin)).GetComponent<tk2dTileMapDemoCoin>();
+        });
+        Assert.False(coin.animator.enabled);
+        Assert.False(lone.enabled);
+        Host.SetVisible(coin.gameObject, true);
+        Assert.True(coin.animator.enabled);
+        Host.SetVisible(coin.gameObject, false);
+        Assert.False(coin.animator.enabled);
     }
 
     private class Recorder : DominoUnityLogicAdvanced

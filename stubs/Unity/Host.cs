@@ -110,8 +110,8 @@ namespace UnityEngine
         {
             if (button.Enabled)
             {
-                button.Down();
-                button.ClickEnable();
+                Guard(button.Down);
+                Guard(button.ClickEnable);
             }
 
             Input.MouseUp = true;
@@ -122,7 +122,7 @@ namespace UnityEngine
         {
             if (button.Enabled)
             {
-                button.Down();
+                Guard(button.Down);
             }
         }
 
@@ -287,7 +287,9 @@ namespace UnityEngine
 
         private static void Step(Coroutine coroutine)
         {
-            if (coroutine.Owner.gameObject.Destroyed || !coroutine.Routine.MoveNext())
+            bool next = false;
+            Guard(() => next = !coroutine.Owner.gameObject.Destroyed && coroutine.Routine.MoveNext());
+            if (!next)
             {
                 Coroutines.Remove(coroutine);
                 return;
@@ -314,7 +316,24 @@ namespace UnityEngine
                 Messages[key] = method;
             }
 
-            return method == null ? null : method.Invoke(component, null);
+            object result = null;
+            Guard(() => result = method == null ? null : method.Invoke(component, null));
+            return result;
+        }
+
+        /// <summary>
+        /// As in the Unity player, an exception in a script is logged and the game goes on.
+        /// </summary>
+        private static void Guard(Action action)
+        {
+            try
+            {
+                action();
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e is TargetInvocationException ? e.InnerException : e);
+            }
         }
     }
 }
