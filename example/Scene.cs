@@ -43,17 +43,11 @@ public static class Scene
         BuildSelect();
         BuildTable();
 
-        var retake = Panel<Message>("retake", typeof(SmallMessageAssigner));
-        retake.mesh = Text(retake.transform, "text");
-        retake.buttonClose = Buttons(retake.transform, "close")[0];
-        var pass = Panel<Message>("pass", typeof(SmallMessageAssigner));
-        pass.mesh = Text(pass.transform, "text");
-        pass.buttonClose = Buttons(pass.transform, "close")[0];
-        pass.GetComponent<SmallMessageAssigner>().eventShow = "on_message_pass_show";
-        pass.GetComponent<SmallMessageAssigner>().eventHide = "on_message_pass_hide";
-        var message = Panel<Message>("message", typeof(MessageAssigner));
-        message.mesh = Text(message.transform, "text");
-        message.buttonClose = Buttons(message.transform, "close")[0];
+        MessageBox("retake", typeof(SmallMessageAssigner));
+        var pass = MessageBox("pass", typeof(SmallMessageAssigner)).GetComponent<SmallMessageAssigner>();
+        pass.eventShow = "on_message_pass_show";
+        pass.eventHide = "on_message_pass_hide";
+        MessageBox("message", typeof(MessageAssigner));
         var question = Panel<RulesController>("question", typeof(MessageCloseAssigner));
         question.mesh = Text(question.transform, "text");
         question.buttons = Buttons(question.transform, "ok", "cancel");
@@ -198,6 +192,14 @@ public static class Scene
         panel.positionShow = Place("position show", panel.transform.parent, 0, 0);
         panel.positionHide = Place("position hide", panel.transform.parent, 0, 20);
         return panel;
+    }
+
+    private static Message MessageBox(string name, Type assigner)
+    {
+        var box = Panel<Message>(name, assigner);
+        box.mesh = Text(box.transform, "text");
+        box.buttonClose = Buttons(box.transform, "close")[0];
+        return box;
     }
 
     private static tk2dSimpleButton[] Buttons(Transform parent, params string[] names)

@@ -12,11 +12,16 @@ public interface IGameComponent
 }
 
 /// <summary>
-/// Base of the views; a view that reports something overrides OnResult.
+/// Base of the views; a view that reports something overrides OnResult, which here keeps no
+/// handlers.
 /// </summary>
 public class GameComponent : MonoBehaviour, IGameComponent
 {
-    public virtual event DLogicEvent OnResult;
+    public virtual event DLogicEvent OnResult
+    {
+        add { }
+        remove { }
+    }
 
     /// <summary>
     /// Calls the action once the seconds have passed.
