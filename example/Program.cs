@@ -121,9 +121,14 @@ public static class Program
             return "null";
         }
 
-        if (value is string || value is JsonData)
+        if (value is string)
         {
-            return value is JsonData ? ((JsonData)value).ToJson() : (string)value;
+            return (string)value;
+        }
+
+        if (value is JsonData)
+        {
+            return ((JsonData)value).ToJson();
         }
 
         if (value is Bone)

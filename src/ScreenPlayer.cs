@@ -103,7 +103,7 @@ public class ScreenPlayer : GameComponent, IGameComponent
 
     public void SelectBone(int idBone)
     {
-        foreach (BoneUnity tile in this.hands.Length > 0 ? this.hands[0] : new List<BoneUnity>())
+        foreach (BoneUnity tile in this.hands[0])
         {
             tile.Select(tile.Id == idBone);
         }

@@ -16,9 +16,10 @@ namespace Logic.Domino
 
         public override void Button(params object[] args)
         {
-            if (args[1] as string == "ok" && ((string)args[2]).Trim().Length > 0)
+            string name = args[1] as string == "ok" ? ((string)args[2]).Trim() : string.Empty;
+            if (name.Length > 0)
             {
-                SaveData.Set("my_name", ((string)args[2]).Trim());
+                SaveData.Set("my_name", name);
                 ParentAdvanced.SetActiveLogic(callbackLogic, "edit_name");
             }
         }
