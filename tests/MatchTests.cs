@@ -54,6 +54,25 @@ public class MatchTests
     }
 
     [Fact]
+    public void TheSeatThatLaysTheDoubleZeroWinsTheGameOutright()
+    {
+        Controller controller = Play.Start();
+        object[] sent = null;
+        controller.OnGlobalEvent += (sender, e) => sent = e.EventName == "on_rpc_set_statistic" ? e.Args : sent;
+        // Seat 0 empties its hand with the 0-0 while it holds the higher total.
+        Play.Deal(new[] { 0, 17, 22, 20, 9, 4, 6 }, new[] { 16, 15, 11, 1, 2, 27, 23 });
+        Play.Select("chchv", 2);
+        BonesPlayer seat = controller.DominoManager.Players.Players[0];
+        seat.Statistic.ScoreTotal = 60;
+        Play.Until(controller, "game_end");
+
+        Assert.Equal(0, controller.DominoManager.LastAction.BoneMove.Id);
+        Assert.True(seat.Statistic.ScoreTotal > controller.DominoManager.Players.Players[1].Statistic.ScoreTotal);
+        Assert.Equal(GameTextManager.textWin + " " + seat.PlayerName, Play.View<MessageGameCompleted>("end").mesh.text);
+        Assert.Equal(new object[] { "chchv", 1, 1, 1 }, sent);
+    }
+
+    [Fact]
     public void SelectShowsTheVariantsRulesAndCloses()
     {
         Controller controller = Play.Start();

@@ -146,7 +146,7 @@ namespace UnityEngine
         /// <summary>Text typed on the keyboard, seen in Input.inputString in the next frame.</summary>
         public static void Type(string text)
         {
-            Input.inputString = text;
+            Input.inputString = text ?? string.Empty;
         }
 
         /// <summary>Calls OnBecameVisible or OnBecameInvisible, as when a camera starts or stops seeing the object.</summary>

@@ -72,9 +72,9 @@ namespace Logic.Domino
 			// the winner.
 			if (DominoManager.IndexWinSpecial > - 1)
 			{
-				message = GameTextManager.textWin + " " + DominoManager.Players.Players[indexWin].PlayerName;
-
 				indexWin = DominoManager.IndexWinSpecial;
+
+				message = GameTextManager.textWin + " " + DominoManager.Players.Players[indexWin].PlayerName;
 				// If someone other than player 0 won outright, player 0 is the loser. 99 matches
 				// no player, so player 0 loses nothing when it won itself.
 				indexLose = DominoManager.IndexWinSpecial > 0 ? 0 : 99;
