@@ -151,9 +151,7 @@ public class Utils
             sb.Append(ArrayToString(array[i]) + '\n');
         }
 
-        // Unlike the earlier rows, the last row is appended through its own ToString and not
-        // formatted element by element.
-        return sb.Append(array[array.Length - 1]).ToString();
+        return sb.Append(ArrayToString(array[array.Length - 1])).ToString();
     }
 
     /// <summary>
@@ -165,11 +163,11 @@ public class Utils
     public static T[] ArrayShufle<T>(T[] array)
     {
         var newRandom = Utils.RandomValue;
-        // Every slot swaps with any index, itself included; the array is changed in place and the
-        // same instance is returned.
+        // Every slot swaps with itself or a later index, so each order is equally likely; the array
+        // is changed in place and the same instance is returned.
         for (var i = 0; i < array.Length; i++)
         {
-            int idRand = newRandom.Next(0, array.Length);
+            int idRand = newRandom.Next(i, array.Length);
             T tempValue = array[i];
             array[i] = array[idRand];
             array[idRand] = tempValue;
@@ -190,7 +188,7 @@ public class Utils
         // Shuffles in place the same way as ArrayShufle, returning the same list.
         for (var i = 0; i < list.Count; i++)
         {
-            int idRand = newRandom.Next(0, list.Count);
+            int idRand = newRandom.Next(i, list.Count);
             T tempValue = list[i];
             list[i] = list[idRand];
             list[idRand] = tempValue;

@@ -57,9 +57,10 @@ public class EngineTests
         Assert.True(int.Parse(Regex.Match(text, @"DOMINO (\d+)").Groups[1].Value) >= 10000);
         var rows = Regex.Matches(text, @"\[Statistic: \t(\d+), \t(\d+), \t(\d+), \t(\d+)\]").Cast<Match>().ToList();
         Assert.Equal(new[] { "0", "1" }, rows.Select(r => r.Groups[1].Value));
-        // Every round ends in a win or a fish (a last move can be both).
-        Assert.InRange(rows.Sum(r => int.Parse(r.Groups[2].Value) + int.Parse(r.Groups[3].Value)), 10000, 20000);
-        Assert.All(rows, r => Assert.True(int.Parse(r.Groups[4].Value) > 0));
+        // Under SCORE WIN FISH: every round ends in a win or a fish (a last move can be both).
+        Assert.InRange(rows.Sum(r => int.Parse(r.Groups[3].Value) + int.Parse(r.Groups[4].Value)), 10000, 20000);
+        Assert.All(rows, r => Assert.True(int.Parse(r.Groups[2].Value) > int.Parse(r.Groups[3].Value)));
+        Assert.Equal("1, 2\n3, 4", Utils.ArrayToString(new[] { new[] { 1, 2 }, new[] { 3, 4 } }));
     }
 
     [Theory]
@@ -113,6 +114,9 @@ public class EngineTests
         manager.LastAction = new PlayerAction { BoneMove = B(6, 6), IndexPlayer = 1 };
         manager.CalculateStatistic(-1, 1);
         Assert.Equal(1, manager.IndexWinSpecial);
+        // Seat 0 takes the 50 and the table sum again, in the round and in the total.
+        Assert.Equal(new[] { 103, 0 }, manager.Players.GetStatistic().Select(s => s.Score));
+        Assert.Equal(new[] { 156, 0 }, manager.Players.GetStatistic().Select(s => s.ScoreTotal));
         Assert.Equal(0, manager.CheckGameOver());
 
         manager.LastAction = new PlayerAction { BoneMove = B(0, 0), IndexPlayer = 1 };
@@ -132,6 +136,14 @@ public class EngineTests
         manager.CalculateStatistic(0, -1);
         Assert.Equal(new[] { 75, 0 }, manager.Players.GetStatistic().Select(s => s.ScoreTotal));
 
+        // Only a fish by a hand under 25 carries the message.
+        manager.Field.Initialization(B(5, 6));
+        Assert.Equal(-1, manager.GetPlayerFish());
+        Assert.Null(manager.RoundInfo.Message);
+        manager.Heap.Collection.Clear();
+        Assert.Equal(0, manager.GetPlayerFish());
+        Assert.Equal("move_on_hundred", manager.RoundInfo.Message);
+
         Assert.Equal(-1, manager.CheckGameOver());
         manager.LastAction = new PlayerAction { BoneMove = B(0, 0), IndexPlayer = 1 };
         Assert.Equal(1, manager.CheckGameOver());
@@ -147,15 +159,21 @@ public class EngineTests
         // 5-0 on the 5-5 leaves the ends 0 and 5.
         Assert.True(manager.SetAction(Move(GameField.Side.Right, manager.Field.MainList.First.Value, B(0, 5))));
         Assert.Equal(5, manager.Players.Players[0].Statistic.Score);
+        Assert.False(manager.SetAction((PlayerAction)null));
+        Assert.Equal(5, manager.Players.Players[0].Statistic.Score);
         manager.Players.Players[0].BonePull(B(0, 5));
 
         manager.CalculateStatistic(0, -1);
         Assert.Equal(new[] { 15, 0 }, manager.Players.GetStatistic().Select(s => s.ScoreTotal));
 
-        // A block: the lowest total (seat 1) scores the others' pips less its own.
+        // A block: the fewest pips in hand (seat 1) score the others' pips less their own.
         manager.Players.Players[1].Initialization(new List<Bone> { B(0, 1) });
         manager.CalculateStatistic(-1, 0);
         Assert.Equal(new[] { 15, 2 }, manager.Players.GetStatistic().Select(s => s.ScoreTotal));
+        // The fewest pips in hand score, whatever the totals: seat 0's 0-0 against seat 1's 0-1.
+        manager.Players.Players[0].Initialization(new List<Bone> { B(0, 0) });
+        manager.CalculateStatistic(-1, 1);
+        Assert.Equal(new[] { 16, 2 }, manager.Players.GetStatistic().Select(s => s.ScoreTotal));
         Assert.Equal(200, manager.ScoreEndGame);
     }
 
@@ -237,6 +255,13 @@ public class EngineTests
         field.Run(Move(GameField.Side.Left, spinner, B(3, 5)));
         Assert.Equal(Bone.Side.None, spinner.SideFree);
         Assert.Equal(0 + 3 + 10, field.GetFreeValues());
+
+        // Without a cross the closed spinner counts its main ends alone.
+        field = new GameField(false);
+        field.Initialization(spinner = B(5, 5));
+        field.Run(Move(GameField.Side.Right, spinner, B(0, 5)));
+        field.Run(Move(GameField.Side.Left, spinner, B(3, 5)));
+        Assert.Equal(3, field.GetFreeValues());
     }
 
     [Fact]

@@ -108,8 +108,10 @@ namespace ConsoleDomino
             {
                 this.RoundInfo.Message = "move_on_hundred";
             }
-
-            this.RoundInfo.Message = "move_on_hundred";
+            else
+            {
+                this.RoundInfo.Message = null;
+            }
 
             return temp;
         }

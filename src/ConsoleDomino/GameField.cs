@@ -192,8 +192,8 @@ namespace ConsoleDomino
 
         /// <summary>
         /// Sums the open ends for scoring. It stays 0 until the first double is on the main line,
-        /// and the cross ends are added only after that double is closed. For example, ends 5 and 5
-        /// give 10.
+        /// and the cross ends, where there is a cross, are added only after that double is closed.
+        /// For example, ends 5 and 5 give 10.
         /// </summary>
         public int GetFreeValues ()
         {
@@ -202,7 +202,7 @@ namespace ConsoleDomino
                 if (value.Id == firstDoubleId) {
                     result = MainList.First.Value.GetFreeValue() + MainList.Last.Value.GetFreeValue();
                     UnityEngine.Debug.LogError(result);
-                    if (value.SideFree == Bone.Side.None) {
+                    if (value.SideFree == Bone.Side.None && MinorList != null) {
                         result += MinorList.First.Value.GetFreeValue() + (MinorList.Count > 1 ? MinorList.Last.Value.GetFreeValue() : 0);
                         UnityEngine.Debug.LogError(result);
                     }

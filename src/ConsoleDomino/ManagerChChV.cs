@@ -39,15 +39,16 @@ namespace ConsoleDomino
 					indexWinMaxScore = p.Id;
 				}
 				score += tmpScore;
-				// Score is reset before the +50 bonus, and the final assignment below then
-				// overwrites it for the max-pip player.
+				// Score is reset before the +50 bonus, which goes to the total as well; the
+				// max-pip player then adds the table sum to both below.
 				p.Statistic.Score = 0;
                 if (IndexWinSpecial > -1)
                     if (IndexWinSpecial != p.Id)
-                        p.Statistic.Score += 50;
+                        p.Statistic.ScoreTotal += p.Statistic.Score += 50;
            
             }
-			Players.GetPlayerById(indexWinMaxScore).Statistic.ScoreTotal += Players.GetPlayerById (indexWinMaxScore).Statistic.Score = score;
+			Players.GetPlayerById(indexWinMaxScore).Statistic.ScoreTotal += score;
+			Players.GetPlayerById (indexWinMaxScore).Statistic.Score += score;
 		}
 
 		public override int CheckGameOver ()

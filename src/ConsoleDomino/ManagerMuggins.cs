@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 
 namespace ConsoleDomino
@@ -26,14 +27,16 @@ namespace ConsoleDomino
 		}
 
 		/// <summary>
-		/// After every move the current player gains the open-end sum when it is a positive
-		/// multiple of five, even if the move was rejected.
+		/// After every move the field takes, the current player gains the open-end sum when it is a
+		/// positive multiple of five; a rejected move scores nothing.
 		/// </summary>
 		public override bool SetAction (PlayerAction actionPlayer)
 		{
 			bool result = base.SetAction (actionPlayer);
 
-			Players.Current.Statistic.Score += CalculateCounts (Field);
+			if (result) {
+				Players.Current.Statistic.Score += CalculateCounts (Field);
+			}
 
 			foreach (BonesPlayer p in Players.Players) {
 				Debug.LogError (p.PlayerName+ " : " + p.Statistic.Score);
@@ -50,9 +53,14 @@ namespace ConsoleDomino
 				Players.Players [indexWin].Statistic.Score += 10;
 			}
 			else if (indexFish > -1) {
-				// On a block, the lowest-total player scores the pips of everyone else minus their
-				// own. Example: 8 held against 20 gives 12.
-				int indexMin = GetIndexMinScore ();
+				// On a block, the player with the fewest pips in hand (the earliest seat on a tie)
+				// scores the pips of everyone else minus their own. Example: 8 held against 20 gives 12.
+				int indexMin = 0;
+				foreach (BonesPlayer b in Players.Players) {
+					if (b.Collection.Sum (bo => bo.GetValue ()) < Players.Players [indexMin].Collection.Sum (bo => bo.GetValue ())) {
+						indexMin = b.Id;
+					}
+				}
 
 				int valueMin = 0;
 				// Count min amount of score players

@@ -118,7 +118,7 @@ namespace ConsoleDomino
             Console.WriteLine(" PLAYERS      SCORE    WIN     FISH   LEVEL");
             foreach (var player in manager.Players.GetStatistic())
             {
-                Console.WriteLine("[Statistic: \t{0}, \t{1}, \t{2}, \t{3}]", player.Id, player.ScoreCountFish, player.ScoreCountWin, player.ScoreTotal);
+                Console.WriteLine("[Statistic: \t{0}, \t{1}, \t{2}, \t{3}]", player.Id, player.ScoreTotal, player.ScoreCountWin, player.ScoreCountFish);
             }
 
             Console.WriteLine(" ------------------------------   OUTPUT   ----------------------------------- \n");
