@@ -113,7 +113,7 @@ public class FieldDirectionExpansion
 
     public override string ToString()
     {
-        // Needs LastBone set first; the one-argument constructor leaves it unassigned.
-        return string.Format("Bone = {0}; Side = {1}; Direction = {2}", LastBone.ToString(), SideDirection.ToString(), Direction.ToString());
+        // The one-argument constructor leaves LastBone unassigned; it then shows empty.
+        return string.Format("Bone = {0}; Side = {1}; Direction = {2}", LastBone, SideDirection.ToString(), Direction.ToString());
     }
 }

@@ -151,11 +151,11 @@ public class MatchTests
     [Fact]
     public void SeveralDoublesGoInOneTurnUntilPassed()
     {
-        Controller controller = ToTwoDoubles();
+        Controller controller = ToTwoDoubles(7);
         Assert.Equal("move_wait", controller.ActiveLogicName);
         Assert.True(Play.Shown("pass"));
         Assert.True(Play.Tile(13).SimpleButton.Enabled);
-        Assert.False(Play.Tile(19).SimpleButton.Enabled);
+        Assert.False(Play.Tile(8).SimpleButton.Enabled);
         Program.Act("field 2");
         Program.Act("hand 13");
         Assert.False(Play.Shown("pass"));
@@ -163,27 +163,54 @@ public class MatchTests
         // The turn went on to the computer, which laid one more.
         Assert.Equal(4, controller.DominoManager.Players.Players[1].Collection.Count);
 
-        controller = ToTwoDoubles();
+        controller = ToTwoDoubles(7);
         Program.Act("pass close");
         Assert.False(Play.Shown("pass"));
         Assert.Contains(13, controller.DominoManager.Players.Players[0].Collection.Select(b => b.Id));
         Assert.Equal(4, controller.DominoManager.Players.Players[1].Collection.Count);
+
+        // A bone that is not a double ends the turn, though two doubles fitted.
+        controller = ToTwoDoubles(8);
+        Assert.False(Play.Shown("pass"));
+        Assert.Equal(4, controller.DominoManager.Players.Players[1].Collection.Count);
     }
 
     /// <summary>
-    /// Seat 0 lays 0-1 on the opening 0-0, the computer 0-2; then seat 0 lays 1-1 and holds 2-2.
+    /// Seat 0 lays 0-1 on the opening 0-0, the computer 0-2; then seat 0, holding 1-1, 2-2 and 1-2,
+    /// lays the bone given on the 1.
     /// </summary>
-    private static Controller ToTwoDoubles()
+    private static Controller ToTwoDoubles(int bone)
     {
         Controller controller = Play.Start();
-        Play.Deal(new[] { 7, 13, 1, 19, 20, 23, 25 }, new[] { 0, 2, 26, 24, 21, 17, 12 });
+        Play.Deal(new[] { 7, 13, 1, 8, 20, 23, 25 }, new[] { 0, 2, 26, 24, 21, 17, 12 });
         Play.Select("sea-goat", 2);
-        foreach (string line in new[] { "field 0", "hand 1", "field 1", "hand 7" })
+        foreach (string line in new[] { "field 0", "hand 1", "field 1", "hand " + bone })
         {
             Program.Act(line);
         }
 
         return controller;
+    }
+
+    [Fact]
+    public void AfterADoubleTheNextDoubleIsPickedAfresh()
+    {
+        Controller controller = Play.Start();
+        Play.Deal(new[] { 8, 14, 13, 22, 26, 5, 6 }, new[] { 7, 9, 10, 25, 20, 21, 23 });
+        Play.Select("chchv", 2);
+        // Seat 0 lays 1-2 and 2-3 on the crossed 1-1, the computer 1-3 and 1-4: the ends show 2, 2,
+        // 4 and 1. Seat 0 lays 2-2 on one 2; the other 2 is picked as an end for the 4-4.
+        foreach (string line in new[] { "field 7", "hand 8", "field 9", "hand 14", "field 8", "hand 13", "question cancel", "field 14" })
+        {
+            Program.Act(line);
+        }
+
+        Assert.False(Play.Shown("question"));
+        Program.Act("hand 22");
+        Program.Act("field 10");
+        Program.Act("question ok");
+        Assert.Equal(1, controller.DominoManager.Field.Collection.Count(b => b.Id == 13));
+        Assert.Contains(22, controller.DominoManager.Field.Collection.Select(b => b.Id));
     }
 
     [Theory]

@@ -153,6 +153,8 @@ namespace Logic.Domino
             actionPlayer.BoneMove = FindBoneById(idPlayer, availablePlayer);
             if (actionPlayer.Pairing())
             {
+                // A bone that is not a double ends the turn, whatever doubles are left.
+                if (!actionPlayer.BoneMove.IsDouble) multipleMove.Clear();
                 if (multipleMove.Count > 0)
                 {
                     // Each played double leaves multipleMove. What remains are the doubles the
@@ -182,6 +184,11 @@ namespace Logic.Domino
 
             lastBone = actionPlayer.BoneMove;
             MoveAction(actionPlayer);
+
+            // The next double is picked afresh, on the ends the field now shows.
+            idField = idPlayer = -1;
+            availableField = DominoManager.GetAvailableField();
+            actionPlayers = DominoManager.Field.GetAvailablePlayerAction();
 
             // While doubles remain, they are shown with the pass message so the player can go on
             // or pass.
