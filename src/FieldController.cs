@@ -78,21 +78,20 @@ public class FieldController : GameComponent, IGameComponent
         // fires one second after it lands.
         this.firstBone = bone;
         this.InitRecent(boneUnity);
-        var instanceBone = boneUnity;
-        instanceBone.Bone = bone;
-        instanceBone.transform.parent = this.parentBoneCollection;
-        instanceBone.name = bone.Id.ToString();
-        instanceBone.Show(bone.Id);
+        boneUnity.Bone = bone;
+        boneUnity.transform.parent = this.parentBoneCollection;
+        boneUnity.name = bone.Id.ToString();
+        boneUnity.Show(bone.Id);
 
-        instanceBone.SimpleButton.OnClickEnable += this.HandleOnClickEnable;
-        this.collection.Add(instanceBone);
+        boneUnity.SimpleButton.OnClickEnable += this.HandleOnClickEnable;
+        this.collection.Add(boneUnity);
 
         // The landing sound plays halfway through the one-second move.
         this.Pause(this.timeoutMoveBone / 2, this.SoundPlay);
         // Doubles stand upright, while other tiles are turned 90 degrees to lie across.
-        instanceBone.Smooth.Rotate(Quaternion.Euler(new Vector3(0f, 0f, bone.IsDouble ? 0f : 90f)), this.timeoutMoveBone);
-        instanceBone.Smooth.Rescale(boneUnity.transform.localScale * this.changeSizeBone, this.timeoutMoveBone);
-        instanceBone.Smooth.Move(this.parentBoneCollection.localPosition, this.timeoutMoveBone, () =>
+        boneUnity.Smooth.Rotate(Quaternion.Euler(new Vector3(0f, 0f, bone.IsDouble ? 0f : 90f)), this.timeoutMoveBone);
+        boneUnity.Smooth.Rescale(boneUnity.transform.localScale * this.changeSizeBone, this.timeoutMoveBone);
+        boneUnity.Smooth.Move(this.parentBoneCollection.localPosition, this.timeoutMoveBone, () =>
         {
             this.Pause(1, () =>
             {

@@ -55,11 +55,10 @@ namespace ConsoleDomino
 
 		public bool Equals (Bone other)
 		{
-			Bone tmp = other as Bone;
-			if ((object)tmp == null) {
+			if (other == null) {
 				return false;
 			}
-			return Id == tmp.Id;
+			return Id == other.Id;
 		}
 
 		/// <summary>

@@ -78,18 +78,13 @@ namespace ConsoleDomino
             // GetIndexMaxScore must return an existing player id, or GetPlayerById yields null and
             // this line throws.
             Debug.LogError(this.Players.GetPlayerById(this.GetIndexMaxScore()).Statistic.Score);
-            int temp;
             if (this.LastAction.BoneMove.GetValue() == 0)
             {
-                temp = this.LastAction.IndexPlayer;
-                this.IndexWinSpecial = temp;
-                return temp;
+                return this.IndexWinSpecial = this.LastAction.IndexPlayer;
             }
             else if (this.LastAction.BoneMove.GetValue() == 12 && this.Players.GetPlayerById(this.GetIndexMaxScore()).Statistic.Score > 25)
             {
-                temp = this.LastAction.IndexPlayer;
-                this.IndexWinSpecial = temp;
-                return temp;
+                return this.IndexWinSpecial = this.LastAction.IndexPlayer;
             }
 
             return base.CheckGameOver();

@@ -53,7 +53,7 @@ namespace ConsoleDomino
                     while ((availablePlayer = manager.GetAvailablePlayer()).Count == 0 && manager.Heap.Collection.Count > 0)
                     {
                         // Get new bone 
-                        var bone = manager.AddingBone();
+                        manager.AddingBone();
                     }
 
                     if (availablePlayer.Count > 0)

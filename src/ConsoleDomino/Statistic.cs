@@ -43,17 +43,15 @@ namespace ConsoleDomino
         /// </summary>
         public void CountWinOrFish(int indexWin, int indexFish)
         {
-            bool temp;
-
             // A player counts as both winner and fish maker if both indices match their id.
-            this.IsFish = temp = this.Id == indexFish;
-            if (temp)
+            this.IsFish = this.Id == indexFish;
+            if (this.IsFish)
             {
                 this.ScoreCountFish++;
             }
 
-            this.IsWin = temp = this.Id == indexWin;
-            if (temp)
+            this.IsWin = this.Id == indexWin;
+            if (this.IsWin)
             {
                 this.ScoreCountWin++;
             }

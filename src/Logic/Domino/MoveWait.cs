@@ -97,7 +97,7 @@ namespace Logic.Domino
         #region individual methods
         void ClickButtonBone(string args)
         {
-            int id = int.Parse(args as string);
+            int id = int.Parse(args);
             // An id found among the open field ends selects the target. Any other id is treated as
             // a hand bone.
             if (CheckInclude(id, availableField))
