@@ -57,11 +57,11 @@ public class MarketController : GameComponent, IGameComponent
     /// </summary>
     public void MarketPull()
     {
-        BoneUnity beanUnity = collection[0];
+        BoneUnity boneUnity = collection[0];
         collection.RemoveAt(0);
-        beanUnity.SimpleButton.OnClickEnable -= HandleOnClickEnable;
-        beanUnity.SimpleButton.OnDown -= HandleOnDown;
-        OnResult(this, new LogicEventArgs("on_market_pull", new object[] { beanUnity }));
+        boneUnity.SimpleButton.OnClickEnable -= HandleOnClickEnable;
+        boneUnity.SimpleButton.OnDown -= HandleOnDown;
+        OnResult(this, new LogicEventArgs("on_market_pull", new object[] { boneUnity }));
     }
 
     /// <summary>

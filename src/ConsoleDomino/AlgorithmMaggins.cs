@@ -34,11 +34,11 @@ namespace ConsoleDomino
         /// Adds up the free values of the table bones that pair with p; an empty sum is turned into
         /// 1 so that zero never counts as a multiple of five.
         /// </summary>
-        int GetSumField(List<PlayerAction> fpa, Bone p)
+        int GetSumField(List<PlayerAction> fieldList, Bone p)
         {
             int sum = 0;
             // Enumerate bones from Field List
-            foreach (PlayerAction a in fpa)
+            foreach (PlayerAction a in fieldList)
             {
                 // Pair it up with a bone by side
                 if (a.BoneField.Pairing(p))
@@ -65,9 +65,9 @@ namespace ConsoleDomino
 		/// Binds p to the first table end it pairs with; throws when none does, so callers must
 		/// check pairing first.
 		/// </summary>
-		PlayerAction FindNecessary(List<PlayerAction> fpa, Bone p)
+		PlayerAction FindNecessary(List<PlayerAction> fieldList, Bone p)
 		{
-			foreach (PlayerAction a in fpa)
+			foreach (PlayerAction a in fieldList)
 			{
 				if (a.BoneField.Pairing(p))
 				{

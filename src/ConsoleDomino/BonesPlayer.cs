@@ -58,11 +58,11 @@ namespace ConsoleDomino
 		}
 
 		// List players bone, which can played
-		public List<Bone> GetAvailable (List<Bone> interfaced)
+		public List<Bone> GetAvailable (List<Bone> availableField)
 		{
 			List<Bone> result = new List<Bone> ();
 			foreach (Bone b in Collection) {
-				if (b.Pairing (interfaced)) {
+				if (b.Pairing (availableField)) {
 					result.Add (b);
 				}
 			}

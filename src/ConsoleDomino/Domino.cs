@@ -98,8 +98,8 @@ namespace ConsoleDomino
 
         public override int GetPlayerFish()
         {
-            var temp = base.GetPlayerFish();
-            if (temp > -1 && this.GetPlayerScore(this.Players.GetPlayerById(temp)) < 25)
+            var indexFish = base.GetPlayerFish();
+            if (indexFish > -1 && this.GetPlayerScore(this.Players.GetPlayerById(indexFish)) < 25)
             {
                 this.RoundInfo.Message = "move_on_hundred";
             }
@@ -108,7 +108,7 @@ namespace ConsoleDomino
                 this.RoundInfo.Message = null;
             }
 
-            return temp;
+            return indexFish;
         }
 
         /// <summary>
@@ -131,18 +131,18 @@ namespace ConsoleDomino
 
             if (player.Collection.Count == 2)
             {
-                var temp = 0;
+                var specialScore = 0;
                 foreach (var bone in player.Collection)
                 {
                     var value = bone.GetValue();
                     // For example, a hand of 0 and 12 gives 25 + 50 = 75, while 0 and 5 gives 30
                     // and falls through to the plain sum of 5.
-                    temp += value == 0 ? 25 : value == 12 ? 50 : value;
+                    specialScore += value == 0 ? 25 : value == 12 ? 50 : value;
                 }
 
-                if (temp == 75)
+                if (specialScore == 75)
                 {
-                    return temp;
+                    return specialScore;
                 }
             }
 

@@ -81,18 +81,18 @@ namespace ConsoleDomino
 		}
 
 		/// <summary>
-		/// Top and Down are handled only when a cross branch exists; otherwise b stays false and
+		/// Top and Down are handled only when a cross branch exists; otherwise failed stays false and
 		/// the move is silently ignored.
 		/// </summary>
 		public virtual void Run (PlayerAction actionPlayer)
 		{		
-			bool b = false;
+			bool failed = false;
 			switch (actionPlayer.PutAside) {
 				case Side.Left:
-					b = !RunLeft (actionPlayer);
+					failed = !RunLeft (actionPlayer);
 					break;
 				case Side.Right:
-					b = !RunRight (actionPlayer);
+					failed = !RunRight (actionPlayer);
 					break;
 			}
 			if (MinorList != null) {
@@ -100,10 +100,10 @@ namespace ConsoleDomino
 				switch (actionPlayer.PutAside) {
 				
 					case Side.Top:
-						b = !RunTop (actionPlayer);
+						failed = !RunTop (actionPlayer);
 						break;
 					case Side.Down:
-						b = !RunDown (actionPlayer);
+						failed = !RunDown (actionPlayer);
 						break;
 				}
 
@@ -116,7 +116,7 @@ namespace ConsoleDomino
 			}
 			// Throws after the field may already be partly changed when a side refused the
 			// pairing.
-			if (b) {
+			if (failed) {
 				throw new Exception ("Error runtime stoke: "+actionPlayer.ToString());
 			}
 		}
@@ -127,8 +127,8 @@ namespace ConsoleDomino
 		/// </summary>
 		protected bool RunRight (PlayerAction actionPlayer)
 		{
-			bool good = !actionPlayer.SetPairingBone (MainList.First.Value);
-			if (good) {
+			bool failed = !actionPlayer.SetPairingBone (MainList.First.Value);
+			if (failed) {
 				return false;
 			}
 			Collection.Add (actionPlayer.BoneMove);
@@ -138,8 +138,8 @@ namespace ConsoleDomino
 
 		protected bool RunLeft (PlayerAction actionPlayer)
 		{
-			bool good = !actionPlayer.SetPairingBone (MainList.Last.Value);
-			if (good) {
+			bool failed = !actionPlayer.SetPairingBone (MainList.Last.Value);
+			if (failed) {
 				return false;
 			}
 			Collection.Add (actionPlayer.BoneMove);
@@ -149,8 +149,8 @@ namespace ConsoleDomino
 
 		protected bool RunTop (PlayerAction actionPlayer)	
 		{
-			bool good = !actionPlayer.SetPairingBone (MinorList.Last.Value);
-			if (good) {
+			bool failed = !actionPlayer.SetPairingBone (MinorList.Last.Value);
+			if (failed) {
 				return false;
 			}
 			Collection.Add (actionPlayer.BoneMove);
@@ -160,8 +160,8 @@ namespace ConsoleDomino
 
 		protected bool RunDown (PlayerAction actionPlayer)	
 		{
-			bool good = !actionPlayer.SetPairingBone (MinorList.First.Value);
-			if (good) {
+			bool failed = !actionPlayer.SetPairingBone (MinorList.First.Value);
+			if (failed) {
 				return false;
 			}
 			Collection.Add (actionPlayer.BoneMove);
