@@ -14,7 +14,7 @@ namespace ConsoleDomino
         /// </summary>
         public ManagerSeaGoat(int countPlayer)
         {
-            this.CountBone = countPlayer == 2 ? 7 : 5;
+            this.CountBone = countPlayer == 2 ? Bone.COUNT : 5;
             this.CountPlayers = countPlayer;
             this.IsMultipleMove = true;
             this.ScoreEndGame = 125;
@@ -187,7 +187,7 @@ namespace ConsoleDomino
             : this()
         {
             // Same deal rule as the variant: 7 tiles each for two players, 5 otherwise.
-            this.CountBone = countPlayers == 2 ? 7 : 5;
+            this.CountBone = countPlayers == 2 ? Bone.COUNT : 5;
             this.CountPlayers = countPlayers;
             this.ScoreEndGame = 125;
             this.AspirationPlayer = false;

@@ -7,7 +7,7 @@ namespace ConsoleDomino
         /// </summary>
         public ManagerChChV(int countPlayers)
                {
-            CountBone = countPlayers == 2 ? 7 : 6;
+            CountBone = countPlayers == 2 ? Bone.COUNT : 6;
             CountPlayers = countPlayers;
             IsMultipleMove = true;
             IsCloseDouble = true;

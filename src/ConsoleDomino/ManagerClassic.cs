@@ -7,7 +7,7 @@ namespace ConsoleDomino
 		/// </summary>
 		public ManagerClassic (int countPlayer)
 		{
-            CountBone = countPlayer == 2 ? 7 : 5;
+            CountBone = countPlayer == 2 ? Bone.COUNT : 5;
             CountPlayers = countPlayer;
             ScoreEndGame = 101;
             AspirationPlayer = false;

@@ -7,7 +7,7 @@ namespace ConsoleDomino
 		/// </summary>
 		public ManagerCross (int countPlayers)
 		{
-            CountBone = countPlayers == 2 ? 7 : 5;
+            CountBone = countPlayers == 2 ? Bone.COUNT : 5;
             CountPlayers = countPlayers;
             ScoreEndGame = 125;
 

@@ -4,7 +4,7 @@ namespace ConsoleDomino
     {
         public ManagerDonkey(int countPlayer)
         {
-            CountBone = countPlayer == 2 ? 7 : 5;
+            CountBone = countPlayer == 2 ? Bone.COUNT : 5;
             CountPlayers = countPlayer;
             IsMultipleMove = true;
             IsCloseDouble = true;

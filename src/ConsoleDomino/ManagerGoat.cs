@@ -4,7 +4,7 @@ namespace ConsoleDomino
 	{
 		public ManagerGoat (int countPlayers)
 		{
-            CountBone = countPlayers == 2 ? 7 : 5;
+            CountBone = countPlayers == 2 ? Bone.COUNT : 5;
             CountPlayers = countPlayers;
             ScoreEndGame = 125;
 
